@@ -1,0 +1,85 @@
+using System;
+using System.Data;
+
+/// <summary>
+/// Looks up the order behind a serial number, and the serials belonging to an item and order,
+/// through stored procedures.
+/// </summary>
+public class MBILSClass {
+
+	//database variables
+	private string sql;
+
+	//private MBILSClass variables
+
+        private string _serial;
+        private string _order;
+        private string _item;
+        private string _errorMessage;
+
+	//public MBILSClass variables
+
+	public string serial {
+		set { this._serial = value; }
+		get { return _serial; }
+	}
+
+	public string order {
+		set { this._order = value; }
+		get { return _order; }
+	}
+
+	public string item {
+		set { this._item = value; }
+		get { return _item; }
+	}
+
+	public string errorMessage {
+		set { this._errorMessage = value; }
+		get { return _errorMessage; }
+	}
+
+	//constructor
+	public MBILSClass() {}
+
+	//get order for serial number
+	public void getMBILS() {
+
+		//set connection params
+		this.sql = "CALL PC_GET_MBILS('" + sqlEscape(serial) + "')";
+
+		//fetch data
+		ODBCClass odbcClass = new ODBCClass();
+		// The order is returned as the output named order, in paramVal[0]. Any error reported by
+		// the call is not copied into errorMessage here.
+		odbcClass.sql = this.sql;
+		odbcClass.param[0] = "order";
+		odbcClass.getRecord();
+
+		//populate class properties
+		this.order = odbcClass.paramVal[0];
+
+	}
+
+	/// <summary>
+	/// Returns all serials for the current item and order. Set both properties before calling.
+	/// </summary>
+	public DataTable getMBSIserials() {
+
+		//set connection params
+		this.sql = "CALL PC_GET_MBSI_SERIALS('" + sqlEscape(item) + "','" + sqlEscape(order) + "')";
+
+		ODBCClass odbcClass = new ODBCClass();
+		odbcClass.sql = this.sql;
+
+		//get dataTable using odbcClass
+		return odbcClass.getDataTable();
+	}
+
+	//escape single quotes for sql literals
+	private static string sqlEscape(string value) {
+		// Doubles single quotes so a value cannot end its SQL literal early. For example, a'b
+		// becomes a''b.
+		return value == null ? null : value.Replace("'", "''");
+	}
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Data;
+
+public class MBSTEClass
+{
+   string term, empl, sql, _totEmployees, _scanDate, _empName, _errorMessage;
+
+   public string Term { get { return term; } set { term=value.PadRight(6,' '); } }
+   public string Empl { get { return empl; } set { empl = value.PadRight(6,' '); } }
+   public string totEmployees { get { return _totEmployees; } set { _totEmployees = value; } }
+   public string scanDate { get { return _scanDate; } set { _scanDate = value; } }
+   public string empName { get { return _empName; } set { _empName = value; } }
+   public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
+
+   static string SqlText(string value)
+   {
+       return value == null ? null : value.Replace("'", "''");
+   }
+
+   public void insertMBSTE()
+   {
+       sql = "CALL PC_WRITE_MBSTE('" + SqlText(Term) + "','" + SqlText(Empl) + "')";
+       ODBCClass ODBCA = new ODBCClass();
+       ODBCA.sql = sql;
+       ODBCA.getRecord();
+       errorMessage = ODBCA.errorMessage;
+   }
+
+   public void deleteMBSTE()
+   {
+       sql = "CALL PC_REMOVE_MBSTE('" + SqlText(Term) + "','" + SqlText(Empl) + "')";
+       ODBCClass ODBCA = new ODBCClass();
+       ODBCA.sql = sql;
+       ODBCA.getRecord();
+       errorMessage = ODBCA.errorMessage;
+   }
+
+   public void countMBSTE()
+   {
+       sql = "CALL PC_COUNT_MBSTE('" + SqlText(Term) + "')";
+
+       ODBCClass ODBCA = new ODBCClass();
+       ODBCA.sql = sql;
+       ODBCA.param[0] = "totEmployees";
+       ODBCA.getRecord();
+       totEmployees = ODBCA.paramVal[0];
+       errorMessage = ODBCA.errorMessage;
+   }
+
+   public DataTable getEmployees()
+   {
+       sql = "CALL PC_GET_EMPLOYEES('" + SqlText(Term) + "','" + SqlText(scanDate) + "')";
+       ODBCClass ODBCA = new ODBCClass();
+       ODBCA.sql = sql;
+       return ODBCA.getDataTable();
+   }
+
+   public DataTable getEmployeesTerm()
+   {
+       sql = "CALL PC_GET_EMPLOYEES_TERM('" + SqlText(Term) + "','" + SqlText(scanDate) + "')";
+       ODBCClass ODBCA = new ODBCClass();
+       ODBCA.sql = sql;
+       return ODBCA.getDataTable();
+   }
+
+   public void validateEmployee()
+   {
+       sql = "CALL PC_VALIDATE_MBSTE('" + SqlText(Term) + "','" + SqlText(Empl) + "')";
+       ODBCClass ODBCA = new ODBCClass();
+       ODBCA.sql = sql;
+       ODBCA.getRecord();
+       errorMessage = ODBCA.errorMessage;
+   }
+
+   public void getFirstEmployee()
+   {
+       sql = "CALL PC_GET_FIRST_EMPLOYEE('" + SqlText(Term) + "')";
+       ODBCClass ODBCA = new ODBCClass();
+       ODBCA.sql = sql;
+       ODBCA.param[0]="empName";
+       ODBCA.getRecord();
+       empName = ODBCA.paramVal[0];
+       errorMessage = ODBCA.errorMessage;
+   }
+}
