@@ -36,7 +36,7 @@ public class MBCSClass
        ODBCA.sql = sql;
        ODBCA.param[0] = "item";
        ODBCA.getRecord();
-       serial = ODBCA.paramVal[0];
+       item = ODBCA.paramVal[0];
        errorMessage=ODBCA.errorMessage;
    }
 }

@@ -360,6 +360,7 @@ public class sessionValues {
 				this.lastScanRate = elemList[0].FirstChild.ChildNodes[34].InnerText;
 				this.language = elemList[0].FirstChild.ChildNodes[35].InnerText;
 				this.lastSubItem = elemList[0].FirstChild.ChildNodes[36].InnerText;
+				this.lastModel = elemList[0].FirstChild.ChildNodes[37].InnerText;
 
 			} else {
 
@@ -398,8 +399,13 @@ public class sessionValues {
 
 	}
 
+	//remove the session's file
 	public void clearSession() {
 
+		string xmlFile = sessionFile();
+		if (xmlFile != null) {
+			File.Delete(xmlFile);
+		}
 	}
 
 	//write session values

@@ -1,0 +1,78 @@
+-- Stand-in for the BBj database: order lines and their shipped quantities (MBSI), the serials
+-- recorded on each order (MBILS), trailers (MBTR) and each order's customer and ship-to (RSTH).
+DELIMITER //
+
+CREATE TABLE MBSI (ORDER_NUM VARCHAR(10), ITEM VARCHAR(20), SHIP_QTY INT NOT NULL DEFAULT 0, PRIMARY KEY (ORDER_NUM, ITEM)) //
+CREATE TABLE MBILS (SERIAL VARCHAR(20) PRIMARY KEY, ORDER_NUM VARCHAR(10) NOT NULL, ITEM VARCHAR(20) NOT NULL) //
+CREATE TABLE MBTR (TRAILER_ID VARCHAR(10) PRIMARY KEY, DESCR VARCHAR(40) NOT NULL DEFAULT '') //
+CREATE TABLE RSTH (ORDER_NUM VARCHAR(10) PRIMARY KEY, CUST_ID VARCHAR(10) NOT NULL, CUST_NAME VARCHAR(40) NOT NULL DEFAULT '',
+  CUST_ADDR1 VARCHAR(40) NOT NULL DEFAULT '', CUST_ADDR2 VARCHAR(40) NOT NULL DEFAULT '', CUST_ADDR3 VARCHAR(40) NOT NULL DEFAULT '',
+  SHIP_NAME VARCHAR(40) NOT NULL DEFAULT '', SHIP_ADDR1 VARCHAR(40) NOT NULL DEFAULT '', SHIP_ADDR2 VARCHAR(40) NOT NULL DEFAULT '',
+  SHIP_ADDR3 VARCHAR(40) NOT NULL DEFAULT '') //
+
+-- A serial may ship on the order it is recorded on, when its item is a line of that order; the printer does not change that.
+CREATE PROCEDURE PC_VALIDATE_SHIP_SERIAL(p_order VARCHAR(100), p_serial VARCHAR(100), p_printerId VARCHAR(100))
+BEGIN
+  SELECT l.ITEM AS item, CASE
+    WHEN l.SERIAL IS NULL THEN 'Unknown serial'
+    WHEN l.ORDER_NUM <> p_order THEN CONCAT('Serial belongs to order ', l.ORDER_NUM)
+    WHEN NOT EXISTS (SELECT 1 FROM MBSI WHERE ORDER_NUM = p_order AND ITEM = l.ITEM) THEN 'Item not on this order'
+    ELSE '' END AS errorMessage
+  FROM (SELECT 1) one LEFT JOIN MBILS l ON l.SERIAL = p_serial;
+END //
+
+CREATE PROCEDURE PC_UPDATE_SHIP_MBSI(p_order VARCHAR(100), p_item VARCHAR(100))
+BEGIN
+  DECLARE msg VARCHAR(60) DEFAULT IF(EXISTS (SELECT 1 FROM MBSI WHERE ORDER_NUM = p_order AND ITEM = p_item), '', 'Item not on this order');
+  UPDATE MBSI SET SHIP_QTY = SHIP_QTY + 1 WHERE ORDER_NUM = p_order AND ITEM = p_item;
+  SELECT msg AS errorMessage;
+END //
+
+CREATE PROCEDURE PC_DECREASE_SHIP_MBSI(p_order VARCHAR(100), p_item VARCHAR(100))
+BEGIN
+  DECLARE msg VARCHAR(60) DEFAULT IFNULL((SELECT IF(SHIP_QTY = 0, 'Nothing shipped', '') FROM MBSI WHERE ORDER_NUM = p_order AND ITEM = p_item),
+    'Item not on this order');
+  UPDATE MBSI SET SHIP_QTY = SHIP_QTY - 1 WHERE ORDER_NUM = p_order AND ITEM = p_item AND msg = '';
+  SELECT msg AS errorMessage;
+END //
+
+-- What is recorded: the serials of the item on the order (MBILS).
+CREATE PROCEDURE PC_ADJUST_SHIP_MBSI(p_order VARCHAR(100), p_item VARCHAR(100))
+BEGIN
+  DECLARE msg VARCHAR(60) DEFAULT IF(EXISTS (SELECT 1 FROM MBSI WHERE ORDER_NUM = p_order AND ITEM = p_item), '', 'Item not on this order');
+  UPDATE MBSI SET SHIP_QTY = (SELECT COUNT(*) FROM MBILS WHERE ORDER_NUM = p_order AND ITEM = p_item)
+  WHERE ORDER_NUM = p_order AND ITEM = p_item;
+  SELECT msg AS errorMessage;
+END //
+
+CREATE PROCEDURE PC_GET_MBILS(p_serial VARCHAR(100))
+BEGIN
+  SELECT l.ORDER_NUM AS `order`, IF(l.SERIAL IS NULL, 'Unknown serial', '') AS errorMessage
+  FROM (SELECT 1) one LEFT JOIN MBILS l ON l.SERIAL = p_serial;
+END //
+
+CREATE PROCEDURE PC_GET_MBSI_SERIALS(p_item VARCHAR(100), p_order VARCHAR(100))
+BEGIN
+  SELECT SERIAL FROM MBILS WHERE ITEM = p_item AND ORDER_NUM = p_order ORDER BY SERIAL;
+END //
+
+CREATE PROCEDURE PC_GET_MBTR()
+BEGIN
+  SELECT TRAILER_ID, DESCR FROM MBTR ORDER BY TRAILER_ID;
+END //
+
+CREATE PROCEDURE PC_VALIDATE_MBTR(p_trailerId VARCHAR(100))
+BEGIN
+  SELECT IF(EXISTS (SELECT 1 FROM MBTR WHERE TRAILER_ID = p_trailerId), '', 'Unknown trailer') AS errorMessage;
+END //
+
+-- The addresses belong to the order; the item does not change them.
+CREATE PROCEDURE PC_GET_RSTH(p_order VARCHAR(100), p_item VARCHAR(100))
+BEGIN
+  SELECT h.CUST_ID AS custId, h.CUST_NAME AS custName, h.CUST_ADDR1 AS custAddr1, h.CUST_ADDR2 AS custAddr2, h.CUST_ADDR3 AS custAddr3,
+    h.SHIP_NAME AS shipName, h.SHIP_ADDR1 AS shipAddr1, h.SHIP_ADDR2 AS shipAddr2, h.SHIP_ADDR3 AS shipAddr3,
+    IF(h.ORDER_NUM IS NULL, 'Unknown order', '') AS errorMessage
+  FROM (SELECT 1) one LEFT JOIN RSTH h ON h.ORDER_NUM = p_order;
+END //
+
+DELIMITER ;
