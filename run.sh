@@ -20,7 +20,7 @@ start)
     # The fresh stand-in hands out ids from 1 again, so earlier sessions' files go.
     rm -f web/sessionXml/*.xml
     nginx -p "$PWD/" -c host/nginx.conf -s stop 2>/dev/null || true
-    pkill -f "fastcgi-mono-server4.exe .*/socket=tcp:127.0.0.1:9000" || true
+    pkill -f "fastcgi-mono-server4.exe .*/socket=tcp:127.0.0.1:9000" && sleep 1 || true
     nohup fastcgi-mono-server4 /applications=/:"$PWD/web" /socket=tcp:127.0.0.1:9000 >/tmp/shopfloor-fastcgi.log 2>&1 &
     nginx -p "$PWD/" -c host/nginx.conf
     echo "Open http://127.0.0.1:8080/Default.aspx?term=T1" ;;
