@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Web;
 using Xunit;
@@ -9,6 +10,12 @@ public class SessionTests
 {
     static readonly string[] notStored = { "sessionId", "siteConnectionString", "appVersion", "appBuild", "companyPhone", "companyWebmaster", "errorMessage" };
 
+    // The string values that writeSession stores.
+    static PropertyInfo[] Stored()
+    {
+        return typeof(sessionValues).GetProperties().Where(p => p.PropertyType == typeof(string) && !notStored.Contains(p.Name)).ToArray();
+    }
+
     [Fact]
     public void SetSessionGivesBackEveryWrittenValueAndTheSettings()
     {
@@ -16,12 +23,9 @@ public class SessionTests
         {
             sessionValues written = new sessionValues();
             written.sessionId = "round-trip";
-            foreach (PropertyInfo p in typeof(sessionValues).GetProperties())
+            foreach (PropertyInfo p in Stored())
             {
-                if (p.PropertyType == typeof(string) && Array.IndexOf(notStored, p.Name) < 0)
-                {
-                    p.SetValue(written, p.Name + "-value");
-                }
+                p.SetValue(written, p.Name + "-value");
             }
             written.totEmployees = 3;
             written.palletCount = 4;
@@ -30,12 +34,9 @@ public class SessionTests
             sessionValues read = new sessionValues();
             read.sessionId = "round-trip";
             read.setSession();
-            foreach (PropertyInfo p in typeof(sessionValues).GetProperties())
+            foreach (PropertyInfo p in Stored())
             {
-                if (p.PropertyType == typeof(string) && Array.IndexOf(notStored, p.Name) < 0)
-                {
-                    Assert.Equal(p.Name + "-value", p.GetValue(read));
-                }
+                Assert.Equal(p.Name + "-value", p.GetValue(read));
             }
             Assert.Equal(3, read.totEmployees);
             Assert.Equal(4, read.palletCount);
