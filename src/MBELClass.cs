@@ -17,6 +17,7 @@ public class MBELClass
     public string Roll { get { return roll; } set { roll = value.PadRight(10,' '); } }
     public decimal scanCount { get { return scancount; } set { scancount = value; } }
     public string Extra { get { return extra; } set { extra = value.PadRight(100,' '); } }
+    public string Location { get { return location; } set { location = value; } }
     public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
 
     static string SqlText(string value)
@@ -96,6 +97,7 @@ public class MBELClass
         Roll = ODBCA.paramVal[6];
         scanCount = Convert.ToDecimal(ODBCA.paramVal[7]);
         Extra = ODBCA.paramVal[8];
+        errorMessage = ODBCA.errorMessage;
     }
 
     public void removeLot()

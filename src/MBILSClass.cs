@@ -50,14 +50,14 @@ public class MBILSClass {
 
 		//fetch data
 		ODBCClass odbcClass = new ODBCClass();
-		// The order is returned as the output named order, in paramVal[0]. Any error reported by
-		// the call is not copied into errorMessage here.
+		// The order is returned as the output named order, in paramVal[0].
 		odbcClass.sql = this.sql;
 		odbcClass.param[0] = "order";
 		odbcClass.getRecord();
 
 		//populate class properties
 		this.order = odbcClass.paramVal[0];
+		this.errorMessage = odbcClass.errorMessage;
 
 	}
 

@@ -71,5 +71,6 @@ public class MBTSClass
             Valid = false;
         }
         Allowance = Convert.ToInt32(ODBCA.paramVal[3]);
+        errorMessage = ODBCA.errorMessage;
     }
 }

@@ -81,15 +81,19 @@ public class ODBCClass
 
         int maxRetries = 10;
         int retriesSoFar = 0;
-        // An OdbcException is treated as the connection being unavailable and is retried up to 10
-        // times, one second apart. Any other exception stops the loop at once.
+        bool opened = false;
+        // An OdbcException while opening the connection is treated as the connection being
+        // unavailable and is retried up to 10 times, one second apart. Any other exception, one from
+        // the statement included, stops the loop at once.
         while (retriesSoFar < maxRetries)
         {
+            errorMessage = null;
             try
             {
                 using (OdbcConnection myConnection = new OdbcConnection(ConnectionString))
                 {
                     myConnection.Open();
+                    opened = true;
 
                     using (OdbcDataAdapter odbcDA = new OdbcDataAdapter(sql, myConnection))
                     {
@@ -97,7 +101,7 @@ public class ODBCClass
                     }
                 }
             }
-            catch (OdbcException)
+            catch (OdbcException) when (!opened)
             {
                 // The count shown is the retries before this one, so the last message reads
                 // "retried 9 times".
@@ -128,13 +132,16 @@ public class ODBCClass
 
         int maxRetries = 10;
         int retriesSoFar = 0;
+        bool opened = false;
         while (retriesSoFar < maxRetries)
         {
+            errorMessage = null;
             try
             {
                 using (OdbcConnection myConnection = new OdbcConnection(ConnectionString))
                 {
                     myConnection.Open();
+                    opened = true;
 
                     using (OdbcCommand odbcCmd = new OdbcCommand(sql, myConnection))
                     {
@@ -191,7 +198,7 @@ public class ODBCClass
                     }
                 }
             }
-            catch (OdbcException)
+            catch (OdbcException) when (!opened)
             {
                 errorMessage = "ODBC Connection Unavailable, retried " + Convert.ToString(retriesSoFar) + " times";
                 Thread.Sleep(1000);

@@ -17,7 +17,7 @@ static class Db
         return command;
     }
 
-    static OdbcConnection Open()
+    public static OdbcConnection Open()
     {
         sessionValues sv = new sessionValues();
         sv.setSessionConnectionString();

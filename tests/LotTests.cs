@@ -61,6 +61,13 @@ public class LotTests
         lot.Lot = "LOT-NONE";
         lot.validateLots();
         Assert.Equal("Lot not found for this item", lot.errorMessage);
+        lot.Lot = "LOT-D";
+        lot.Location = "L2";
+        lot.validateLots();
+        Assert.Equal("Lot not found for this item", lot.errorMessage);
+        lot.Location = "L1";
+        lot.validateLots();
+        Assert.Equal("", lot.errorMessage);
     }
 
     [Fact]

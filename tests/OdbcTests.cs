@@ -1,9 +1,58 @@
 using System.Data;
+using System.Data.Odbc;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
+// One test here refuses the terminal's connections for a while, so these run apart from all others.
+[CollectionDefinition("OdbcTests", DisableParallelization = true)]
+[Collection("OdbcTests")]
 public class OdbcTests
 {
+    static void SetPassword(OdbcConnection connection, string password)
+    {
+        using (OdbcCommand command = new OdbcCommand("CALL TEST_SET_PASSWORD(?)", connection))
+        {
+            command.Parameters.AddWithValue("?", password);
+            command.ExecuteNonQuery();
+        }
+    }
+
+    [Fact]
+    public void GetRecordKeepsNoErrorOfAFailedConnectionOnceARetrySucceeds()
+    {
+        globalDefaults settings = new globalDefaults();
+        settings.getDefaults();
+        // SET PASSWORD takes no placeholder, so the password reaches it through a procedure.
+        Db.Exec("CREATE PROCEDURE TEST_SET_PASSWORD(p VARCHAR(100)) BEGIN SET @s = CONCAT('SET PASSWORD = PASSWORD(', QUOTE(p), ')'); " +
+            "PREPARE s FROM @s; EXECUTE s; END");
+        using (OdbcConnection connection = Db.Open())
+        {
+            // New connections are refused until this open one sets the password back.
+            SetPassword(connection, "changed");
+            Task restore = Task.Delay(1500).ContinueWith(delay => SetPassword(connection, settings.bbjPassword));
+            ODBCClass odbc = new ODBCClass();
+            odbc.sql = "SELECT 'up' AS state";
+            odbc.param[0] = "state";
+            odbc.getRecord();
+            restore.Wait();
+            Assert.Equal(new[] { "up", "" }, new[] { odbc.paramVal[0], odbc.errorMessage });
+        }
+    }
+
+    [Fact]
+    public void GetRecordAndGetDataTableReportAFailingStatementAtOnce()
+    {
+        ODBCClass record = new ODBCClass();
+        record.sql = "CALL NO_SUCH_PROC()";
+        record.getRecord();
+        Assert.Contains("NO_SUCH_PROC", record.errorMessage);
+        ODBCClass table = new ODBCClass();
+        table.sql = "CALL NO_SUCH_PROC()";
+        table.getDataTable();
+        Assert.Contains("NO_SUCH_PROC", table.errorMessage);
+    }
+
     [Fact]
     public void GetRecordReadsNamedColumnsWithParametersBoundInOrder()
     {
