@@ -29,7 +29,7 @@ public class MBPWClass
 
 	public void insertMBPW()
 	{
-        sql = "CALL PC_WRITE_MBPW ('" + SqlText(Term) + "','" + SqlText(sDate) + "','" + SqlText(opCode) + "','" + SqlText(serNum) + "','" + SqlText(Item) + "','" + SqlText(Convert.ToString(Rate)) + "','" + SqlText(sTime) + "','" + SqlText(totEmployees) + "')";
+        sql = "CALL PC_WRITE_MBPW ('" + SqlText(Term) + "','" + SqlText(sDate) + "','" + SqlText(opCode) + "','" + SqlText(serNum) + "','" + SqlText(Item) + "','" + SqlText(Rate) + "','" + SqlText(sTime) + "','" + SqlText(totEmployees) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.getRecord();
