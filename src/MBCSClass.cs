@@ -11,14 +11,9 @@ public class MBCSClass
    public string extra { get { return _extra; } set { _extra = value; } }
    public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
 
-   static string SqlText(string value)
-   {
-       return value == null ? null : value.Replace("'", "''");
-   }
-
    public void checkMBCS()
    {
-       sql = "CALL PC_CHECK_MBCS('" + SqlText(item) + "')";
+       sql = "CALL PC_CHECK_MBCS('" + SqlText.Escape(item) + "')";
 
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
@@ -30,7 +25,7 @@ public class MBCSClass
 
    public void checkSerialMBCS()
    {
-       sql = "CALL PC_CHECK_MBCS_SERIAL('" + SqlText(serial) + "')";
+       sql = "CALL PC_CHECK_MBCS_SERIAL('" + SqlText.Escape(serial) + "')";
 
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;

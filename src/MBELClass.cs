@@ -20,14 +20,9 @@ public class MBELClass
     public string Location { get { return location; } set { location = value; } }
     public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
 
-    static string SqlText(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
-
 	public void insertMBEL()
 	{
-        sql = "CALL PC_CHECK_MBEL_DUP('" + SqlText(Emp) + "','" + SqlText(Term) + "','" + SqlText(item) + "','" + SqlText(lot) + "')";
+        sql = "CALL PC_CHECK_MBEL_DUP('" + SqlText.Escape(Emp) + "','" + SqlText.Escape(Term) + "','" + SqlText.Escape(item) + "','" + SqlText.Escape(lot) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.param[0] = "pref";
@@ -39,8 +34,8 @@ public class MBELClass
             Extra = Lot;
             Lot = pref;
         }
-        sql = "CALL PC_WRITE_MBEL('" + SqlText(Emp) + "','" + SqlText(Term) + "','" + SqlText(item) + "','" + SqlText(lot) + "','" + SqlText(scanDate) + "','" +
-        SqlText(scanTime) + "','" + SqlText(Roll) + "','" + scanCount + "','" + SqlText(extra) + "')";
+        sql = "CALL PC_WRITE_MBEL('" + SqlText.Escape(Emp) + "','" + SqlText.Escape(Term) + "','" + SqlText.Escape(item) + "','" + SqlText.Escape(lot) + "','" + SqlText.Escape(scanDate) + "','" +
+        SqlText.Escape(scanTime) + "','" + SqlText.Escape(Roll) + "','" + scanCount + "','" + SqlText.Escape(extra) + "')";
         ODBCA.sql = sql;
         ODBCA.getRecord();
         errorMessage = ODBCA.errorMessage;
@@ -48,8 +43,8 @@ public class MBELClass
 
     public void updateMBEL()
     {
-        sql = "update MBEL set SCAN_DATE='" + SqlText(scanDate) + "',SCAN_TIME='" + SqlText(scanTime) + "',ROLL='" + SqlText(Roll) + "',SCANCOUNT='" + scanCount +
-        "',EXTRA='" + SqlText(Extra) + "' where EMPLOYEE_ID='" + SqlText(Emp) + "' and TERMINAL='" + SqlText(Term) + "' and ITEM='" + SqlText(Item) + "' and LOT_NUM='" + SqlText(Lot) +"'";
+        sql = "update MBEL set SCAN_DATE='" + SqlText.Escape(scanDate) + "',SCAN_TIME='" + SqlText.Escape(scanTime) + "',ROLL='" + SqlText.Escape(Roll) + "',SCANCOUNT='" + scanCount +
+        "',EXTRA='" + SqlText.Escape(Extra) + "' where EMPLOYEE_ID='" + SqlText.Escape(Emp) + "' and TERMINAL='" + SqlText.Escape(Term) + "' and ITEM='" + SqlText.Escape(Item) + "' and LOT_NUM='" + SqlText.Escape(Lot) +"'";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.sqlCmd();
@@ -58,7 +53,7 @@ public class MBELClass
 
     public void validateLots()
     {
-        sql = "CALL PC_VALIDATE_LOT('" + SqlText(Item) + "','" + SqlText(Lot) + "','" + SqlText(location) + "')";
+        sql = "CALL PC_VALIDATE_LOT('" + SqlText.Escape(Item) + "','" + SqlText.Escape(Lot) + "','" + SqlText.Escape(location) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.getRecord();
@@ -67,7 +62,7 @@ public class MBELClass
 
     public DataTable getCurrentLots()
     {
-        sql = "CALL PC_GET_MBEL_RECS('" + SqlText(Emp) + "','" + SqlText(Term) + "','" + SqlText(Item) + "')";
+        sql = "CALL PC_GET_MBEL_RECS('" + SqlText.Escape(Emp) + "','" + SqlText.Escape(Term) + "','" + SqlText.Escape(Item) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         return ODBCA.getDataTable();
@@ -75,7 +70,7 @@ public class MBELClass
 
     public void getCurrentLot()
     {
-        sql = "CALL PC_GET_CURRENT_LOT('" + SqlText(Emp) + "','" + SqlText(Term) + "','" + SqlText(Item) + "','" + SqlText(Lot) + "')";
+        sql = "CALL PC_GET_CURRENT_LOT('" + SqlText.Escape(Emp) + "','" + SqlText.Escape(Term) + "','" + SqlText.Escape(Item) + "','" + SqlText.Escape(Lot) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.param[0] = "EMPLOYEE_ID";
@@ -102,7 +97,7 @@ public class MBELClass
 
     public void removeLot()
     {
-        sql = "CALL PC_REMOVE_LOT('" + SqlText(Emp) + "','" + SqlText(Term) + "','" + SqlText(Item) + "','" + SqlText(Lot) + "')";
+        sql = "CALL PC_REMOVE_LOT('" + SqlText.Escape(Emp) + "','" + SqlText.Escape(Term) + "','" + SqlText.Escape(Item) + "','" + SqlText.Escape(Lot) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.getRecord();
@@ -111,7 +106,7 @@ public class MBELClass
 
     public void removeMBEL()
     {
-        sql = "CALL PC_REMOVE_MBEL('" + SqlText(Term) + "')";
+        sql = "CALL PC_REMOVE_MBEL('" + SqlText.Escape(Term) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.getRecord();

@@ -11,14 +11,9 @@ public class MBIHClass
     public string fgItem { get { return _fgItem; } set { _fgItem = value; } }
     public string loca { get { return _loca; } set { _loca = value; } }
 
-    static string SqlText(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
-
     public void getMBIH()
     {
-        sql = "CALL PC_GET_MBIH('" + SqlText(item) + "','" + SqlText(loca) + "')";
+        sql = "CALL PC_GET_MBIH('" + SqlText.Escape(item) + "','" + SqlText.Escape(loca) + "')";
 
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;

@@ -46,7 +46,7 @@ public class MBILSClass {
 	public void getMBILS() {
 
 		//set connection params
-		this.sql = "CALL PC_GET_MBILS('" + sqlEscape(serial) + "')";
+		this.sql = "CALL PC_GET_MBILS('" + SqlText.Escape(serial) + "')";
 
 		//fetch data
 		ODBCClass odbcClass = new ODBCClass();
@@ -67,19 +67,12 @@ public class MBILSClass {
 	public DataTable getMBSIserials() {
 
 		//set connection params
-		this.sql = "CALL PC_GET_MBSI_SERIALS('" + sqlEscape(item) + "','" + sqlEscape(order) + "')";
+		this.sql = "CALL PC_GET_MBSI_SERIALS('" + SqlText.Escape(item) + "','" + SqlText.Escape(order) + "')";
 
 		ODBCClass odbcClass = new ODBCClass();
 		odbcClass.sql = this.sql;
 
 		//get dataTable using odbcClass
 		return odbcClass.getDataTable();
-	}
-
-	//escape single quotes for sql literals
-	private static string sqlEscape(string value) {
-		// Doubles single quotes so a value cannot end its SQL literal early. For example, a'b
-		// becomes a''b.
-		return value == null ? null : value.Replace("'", "''");
 	}
 }

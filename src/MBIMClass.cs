@@ -8,14 +8,9 @@ public class MBIMClass
     public string model { get { return _model; } set { _model = value; } }
     public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
 
-    static string SqlText(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
-
     public void getMBIM()
     {
-        sql = "CALL PC_GET_MBIM('" + SqlText(item) + "')";
+        sql = "CALL PC_GET_MBIM('" + SqlText.Escape(item) + "')";
 
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;

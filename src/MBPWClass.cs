@@ -22,14 +22,9 @@ public class MBPWClass
     public string totEmployees { get { return _totEmployees; } set { _totEmployees = value; } }
     public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
 
-    static string SqlText(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
-
 	public void insertMBPW()
 	{
-        sql = "CALL PC_WRITE_MBPW ('" + SqlText(Term) + "','" + SqlText(sDate) + "','" + SqlText(opCode) + "','" + SqlText(serNum) + "','" + SqlText(Item) + "','" + SqlText(Rate) + "','" + SqlText(sTime) + "','" + SqlText(totEmployees) + "')";
+        sql = "CALL PC_WRITE_MBPW ('" + SqlText.Escape(Term) + "','" + SqlText.Escape(sDate) + "','" + SqlText.Escape(opCode) + "','" + SqlText.Escape(serNum) + "','" + SqlText.Escape(Item) + "','" + SqlText.Escape(Rate) + "','" + SqlText.Escape(sTime) + "','" + SqlText.Escape(totEmployees) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.getRecord();
@@ -38,7 +33,7 @@ public class MBPWClass
 
     public void getMBPW()
     {
-        sql = "CALL PC_GET_MBPW ('" + SqlText(Term) + "','" + SqlText(sDate) + "')";
+        sql = "CALL PC_GET_MBPW ('" + SqlText.Escape(Term) + "','" + SqlText.Escape(sDate) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.param[0] = "totPay";

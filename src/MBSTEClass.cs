@@ -12,14 +12,9 @@ public class MBSTEClass
    public string empName { get { return _empName; } set { _empName = value; } }
    public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
 
-   static string SqlText(string value)
-   {
-       return value == null ? null : value.Replace("'", "''");
-   }
-
    public void insertMBSTE()
    {
-       sql = "CALL PC_WRITE_MBSTE('" + SqlText(Term) + "','" + SqlText(Empl) + "')";
+       sql = "CALL PC_WRITE_MBSTE('" + SqlText.Escape(Term) + "','" + SqlText.Escape(Empl) + "')";
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
        ODBCA.getRecord();
@@ -28,7 +23,7 @@ public class MBSTEClass
 
    public void deleteMBSTE()
    {
-       sql = "CALL PC_REMOVE_MBSTE('" + SqlText(Term) + "','" + SqlText(Empl) + "')";
+       sql = "CALL PC_REMOVE_MBSTE('" + SqlText.Escape(Term) + "','" + SqlText.Escape(Empl) + "')";
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
        ODBCA.getRecord();
@@ -37,7 +32,7 @@ public class MBSTEClass
 
    public void countMBSTE()
    {
-       sql = "CALL PC_COUNT_MBSTE('" + SqlText(Term) + "')";
+       sql = "CALL PC_COUNT_MBSTE('" + SqlText.Escape(Term) + "')";
 
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
@@ -49,7 +44,7 @@ public class MBSTEClass
 
    public DataTable getEmployees()
    {
-       sql = "CALL PC_GET_EMPLOYEES('" + SqlText(Term) + "','" + SqlText(scanDate) + "')";
+       sql = "CALL PC_GET_EMPLOYEES('" + SqlText.Escape(Term) + "','" + SqlText.Escape(scanDate) + "')";
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
        return ODBCA.getDataTable();
@@ -57,7 +52,7 @@ public class MBSTEClass
 
    public DataTable getEmployeesTerm()
    {
-       sql = "CALL PC_GET_EMPLOYEES_TERM('" + SqlText(Term) + "','" + SqlText(scanDate) + "')";
+       sql = "CALL PC_GET_EMPLOYEES_TERM('" + SqlText.Escape(Term) + "','" + SqlText.Escape(scanDate) + "')";
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
        return ODBCA.getDataTable();
@@ -65,7 +60,7 @@ public class MBSTEClass
 
    public void validateEmployee()
    {
-       sql = "CALL PC_VALIDATE_MBSTE('" + SqlText(Term) + "','" + SqlText(Empl) + "')";
+       sql = "CALL PC_VALIDATE_MBSTE('" + SqlText.Escape(Term) + "','" + SqlText.Escape(Empl) + "')";
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
        ODBCA.getRecord();
@@ -74,7 +69,7 @@ public class MBSTEClass
 
    public void getFirstEmployee()
    {
-       sql = "CALL PC_GET_FIRST_EMPLOYEE('" + SqlText(Term) + "')";
+       sql = "CALL PC_GET_FIRST_EMPLOYEE('" + SqlText.Escape(Term) + "')";
        ODBCClass ODBCA = new ODBCClass();
        ODBCA.sql = sql;
        ODBCA.param[0]="empName";

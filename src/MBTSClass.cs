@@ -40,19 +40,14 @@ public class MBTSClass
     public string mbtmType { get { return _mbtmType; } set { _mbtmType = value; } }
     public string errorMessage { get { return _errorMessage; } set { _errorMessage = value; } }
 
-    static string SqlText(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
-
 	public void getMBTSRules()
 	{
         allowedTim = "";
         Valid = true;
         currentMessage = "Last Scan Successful";
 
-        sql = "CALL MB_CHECK_RULES('" + SqlText(Dept) + "','" + SqlText(employeeId) + "','" + SqlText(scanDate) + "','" + currentCtr + "','" +
-        SqlText(currentTime) + "','" + SqlText(mbtmType) + "')";
+        sql = "CALL MB_CHECK_RULES('" + SqlText.Escape(Dept) + "','" + SqlText.Escape(employeeId) + "','" + SqlText.Escape(scanDate) + "','" + currentCtr + "','" +
+        SqlText.Escape(currentTime) + "','" + SqlText.Escape(mbtmType) + "')";
         ODBCClass ODBCA = new ODBCClass();
         ODBCA.sql = sql;
         ODBCA.param[0] = "allowedTim";

@@ -92,7 +92,7 @@ public class RSTHClass {
 	public void getRSTH() {
 
 		//set connection params
-		this.sql = "CALL PC_GET_RSTH('" + sqlEscape(order) + "','" + sqlEscape(item) + "')";
+		this.sql = "CALL PC_GET_RSTH('" + SqlText.Escape(order) + "','" + SqlText.Escape(item) + "')";
 
 		//fetch data
 		ODBCClass odbcClass = new ODBCClass();
@@ -123,13 +123,5 @@ public class RSTHClass {
 		// The error from the call is copied so callers can tell an empty result from a failed
 		// call.
 		this.errorMessage = odbcClass.errorMessage;
-	}
-
-	//escape single quotes for sql literals
-	private static string sqlEscape(string value) {
-		// Doubles each single quote so the value stays inside its SQL string literal. For example,
-		// O'Neil becomes O''Neil. Null stays null, and concatenating null yields an empty literal
-		// ''.
-		return value == null ? null : value.Replace("'", "''");
 	}
 }
