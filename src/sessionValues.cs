@@ -567,14 +567,14 @@ public class sessionValues {
 
 
 	//create element node
-	private void createElement(XmlDocument xmlDoc, XmlElement childNode, XmlElement childNode2, XmlText textNode, string elementName) {
+	private void createElement(XmlDocument xmlDoc, XmlElement parentNode, XmlElement childNode, XmlText textNode, string elementName) {
 
-		//create child2 node
-		childNode2 = xmlDoc.CreateElement(elementName);
-			// childNode2 is a by-value parameter. Reassigning it never changes the caller's
+		//create child node
+		childNode = xmlDoc.CreateElement(elementName);
+			// childNode is a by-value parameter. Reassigning it never changes the caller's
 			// variable; only the append into the parent node has an effect.
-			childNode.AppendChild(childNode2);
-			childNode2.AppendChild(textNode);
+			parentNode.AppendChild(childNode);
+			childNode.AppendChild(textNode);
 	}
 
 	//build session file name inside the sessionXml folder
