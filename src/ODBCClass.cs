@@ -13,7 +13,6 @@ using System.Threading;
 public class ODBCClass
 {
     string ConnectionString = null;
-    private string language;
 
     private string sqlText, errorText;
     public string sql
