@@ -52,26 +52,26 @@ public class shipOp
     public void updateShipQty()
     {
         sql = "CALL PC_UPDATE_SHIP_MBSI('" + SqlText.Escape(order) + "','" + SqlText.Escape(item) + "')";
-        ODBCClass validate = new ODBCClass();
-        validate.sql = sql;
-        validate.getRecord();
-        errorMessage = validate.errorMessage;
+        ODBCClass update = new ODBCClass();
+        update.sql = sql;
+        update.getRecord();
+        errorMessage = update.errorMessage;
     }
     public void decreaseShipQty()
     {
         sql = "CALL PC_DECREASE_SHIP_MBSI('" + SqlText.Escape(order) + "','" + SqlText.Escape(item) + "')";
-        ODBCClass validate = new ODBCClass();
-        validate.sql = sql;
-        validate.getRecord();
-        errorMessage = validate.errorMessage;
+        ODBCClass update = new ODBCClass();
+        update.sql = sql;
+        update.getRecord();
+        errorMessage = update.errorMessage;
     }
     public void adjustShipQty()
     {
         sql = "CALL PC_ADJUST_SHIP_MBSI('" + SqlText.Escape(order) + "','" + SqlText.Escape(item) + "')";
-        ODBCClass validate = new ODBCClass();
-        validate.sql = sql;
-        validate.getRecord();
-        errorMessage = validate.errorMessage;
+        ODBCClass update = new ODBCClass();
+        update.sql = sql;
+        update.getRecord();
+        errorMessage = update.errorMessage;
     }
 
     #endregion
